@@ -82,18 +82,18 @@ namespace Reviewer
         /// </summary>
         public void AddOpenings(ArrayList moves, string bsid, string gameType, string gameResult)
         {
-            // Board state is rebuilt from scratch: 26 piece slots, each holding a position and an
+            // Board state is rebuilt from scratch: 28 piece slots, each holding a position and an
             // info value. This starts from the same empty state each time, so identical move
             // sequences give identical position IDs.
-            int[,] PiecesPos = new int[26, 2];
-            int[] PiecesInfo = new int[26];
+            int[,] PiecesPos = new int[28, 2];
+            int[] PiecesInfo = new int[28];
             // moves[0] is read before the loop, so an empty list throws here, before the database
             // is opened.
             Move mv = moves[0] as Move;
             string move;
             // Every piece starts at PIECES_POS_STACK with info 0. The first position ID is
             // computed from this state.
-            for (int row = 0; row < 26; row++)
+            for (int row = 0; row < 28; row++)
             {
                 PiecesPos[row, 0] = Constants.PIECES_POS_STACK;
                 PiecesPos[row, 1] = Constants.PIECES_POS_STACK;
@@ -124,9 +124,9 @@ namespace Reviewer
                             // The row therefore describes the position the move was played from,
                             // not the position it led to.
                             sqlite.Parameters.Add(new SQLiteParameter("PID", FrmMain.GetPositionID(PiecesPos, PiecesInfo)));
-                            // Piece indexes below 13 count as White's moves and the rest as
+                            // Piece indexes below 14 count as White's moves and the rest as
                             // Black's. GetMoves filters on this value.
-                            sqlite.Parameters.Add(new SQLiteParameter("MoveSide", mv.PieceIndex < 13 ? Constants.SIDE_WHITE : Constants.SIDE_BLACK));
+                            sqlite.Parameters.Add(new SQLiteParameter("MoveSide", mv.PieceIndex < 14 ? Constants.SIDE_WHITE : Constants.SIDE_BLACK));
                             sqlite.Parameters.Add(new SQLiteParameter("Move", move));
                             sqlite.Parameters.Add(new SQLiteParameter("GameResult", gameResult));
                             sqlite.ExecuteNonQuery();

@@ -19,7 +19,7 @@ namespace Reviewer
         private List<Vector> listFolder = null;
         private List<Vector> listFile = null;
         private HGNXHelper helper = new HGNXHelper();
-        private string URL_HEADER = "http://www.boardspace.net/hive/hivegames/";
+        private string URL_HEADER = Properties.Settings.Default.ArchiveUrl;
         private string DOWNLOAD_PATH = "";
         private string currentFolder = "";
         private string parentFolder = "";
@@ -174,16 +174,16 @@ namespace Reviewer
                 // rule applies: "a-dumbot-b.sgf" is dropped, "a-b.sgf" kept.
                 if (tbxKeyword.Text.Trim() == "" && hasdumbot == true)
                 {
-                    listFile.Add(new Vector(f.Substring(f.LastIndexOf(@"\") + 1), f, "sgff"));
+                    listFile.Add(new Vector(Path.GetFileName(f), f, "sgff"));
                 }
                 else
                 {
                     keyw = tbxKeyword.Text.Trim();
-                    if (f.Substring(f.LastIndexOf(@"\") + 1).IndexOf(keyw, StringComparison.OrdinalIgnoreCase) > -1)
+                    if (Path.GetFileName(f).IndexOf(keyw, StringComparison.OrdinalIgnoreCase) > -1)
                     {
-                        if (hasdumbot == true || f.Substring(f.LastIndexOf(@"\") + 1).IndexOf("dumbot", StringComparison.OrdinalIgnoreCase) == -1)
+                        if (hasdumbot == true || Path.GetFileName(f).IndexOf("dumbot", StringComparison.OrdinalIgnoreCase) == -1)
                         {
-                            listFile.Add(new Vector(f.Substring(f.LastIndexOf(@"\") + 1), f, "sgff"));
+                            listFile.Add(new Vector(Path.GetFileName(f), f, "sgff"));
                         }
                     }
                 }

@@ -302,7 +302,7 @@ namespace Reviewer
             this.pid = pid;
             this.gameType = gameType;
 
-            Text = "Seach Moves (" + (moveSide == Constants.SIDE_WHITE ? "White" : "Black") + ")";
+            Text = "Search Moves (" + (moveSide == Constants.SIDE_WHITE ? "White" : "Black") + ")";
             
             string[] strs;
 
@@ -327,64 +327,69 @@ namespace Reviewer
         }
 
         /// <summary>
-        /// Indexes 0–12 and 13–25 map to the same names, so both sides' pieces show identical
-        /// labels. Any other index yields an empty name, and the cell shows only the coordinates.
+        /// Indexes 0–13 (White) and 14–27 (Black) follow HGNXHelper's order and map to the same
+        /// names, so both sides' pieces show identical labels. Any other index yields an empty
+        /// name, and the cell shows only the coordinates.
         /// </summary>
-        private string GetPieceName(int pIndex)
+        public static string GetPieceName(int pIndex)
         {
             switch (pIndex)
             {
                 case 0:
-                case 13:
+                case 14:
                     return "Q";
 
                 case 1:
-                case 14:
+                case 15:
                     return "A3";
 
                 case 2:
-                case 15:
+                case 16:
                     return "A2";
 
                 case 3:
-                case 16:
+                case 17:
                     return "A1";
 
                 case 4:
-                case 17:
+                case 18:
                     return "G3";
 
                 case 5:
-                case 18:
+                case 19:
                     return "G2";
 
                 case 6:
-                case 19:
+                case 20:
                     return "G1";
 
                 case 7:
-                case 20:
+                case 21:
                     return "B2";
 
                 case 8:
-                case 21:
+                case 22:
                     return "B1";
 
                 case 9:
-                case 22:
+                case 23:
                     return "S2";
 
                 case 10:
-                case 23:
+                case 24:
                     return "S1";
 
                 case 11:
-                case 24:
+                case 25:
                     return "M";
 
                 case 12:
-                case 25:
+                case 26:
                     return "L";
+
+                case 13:
+                case 27:
+                    return "P";
             }
 
             return string.Empty;

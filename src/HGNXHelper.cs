@@ -220,9 +220,9 @@ namespace Reviewer
             _wt = mc[0].Groups[1].Value;
             _bt = mc[1].Groups[1].Value;
 
-            // Keeps the part after the last backslash and removes ".sgf", so games\g12.sgf gives
-            // g12. The removal is case-sensitive.
-            _id = fileName.Substring(fileName.LastIndexOf(@"\") + 1).Replace(".sgf", "");
+            // Keeps the part after the last backslash or slash and removes ".sgf", so games\g12.sgf
+            // gives g12. The removal is case-sensitive.
+            _id = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1).Replace(".sgf", "");
 
         }
         

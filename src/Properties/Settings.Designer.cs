@@ -12,5 +12,14 @@ namespace Reviewer.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://www.boardspace.net/hive/hivegames/")]
+        public string ArchiveUrl {
+            get {
+                return ((string)(this["ArchiveUrl"]));
+            }
+        }
     }
 }
