@@ -33,7 +33,7 @@ namespace Reviewer
             // CurrentCell is null when the grid is empty, so there is nothing to delete.
             if (dgvGames.CurrentCell != null)
             {
-                if (MessageBox.Show("Are you sure to delete " + dgvGames.CurrentRow.Cells["BSID"].Value.ToString() + "?", "Cofirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.OK)
+                if (MessageBox.Show("Are you sure to delete " + dgvGames.CurrentRow.Cells["BSID"].Value.ToString() + "?", "Confirm", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.OK)
                 {
                     dbHelper.DeleteFavGame(dgvGames.CurrentRow.Cells["BSID"].Value.ToString());
                     dgvGames.DataSource = dbHelper.FilterFavGames(tbxKeyword.Text.Trim(),this.cbxGameType.Text.ToLower());
