@@ -230,7 +230,7 @@ namespace Reviewer
         }
 
         /// <summary>
-        /// Draws piece i as a pointy-top hexagon centred on (x, y), labelled with its name.
+        /// Draws a piece as a pointy-top hexagon centred on (x, y), labelled with its name.
         /// </summary>
         private void DrawPiece(Graphics g, int piece, float x, float y)
         {
@@ -311,12 +311,13 @@ namespace Reviewer
                 return;
 
             int hovered = pieces[found];
-            if (HasPiece(piecesPos, piecesPos[hovered, 0], piecesPos[hovered, 1]) < 2)
+            string[] stack = pieces
+                .Where(i => piecesPos[i, 0] == piecesPos[hovered, 0] && piecesPos[i, 1] == piecesPos[hovered, 1])
+                .Select(i => (i < 14 ? "w" : "b") + FrmSearchMoves.GetPieceName(i)).ToArray();
+            if (stack.Length < 2)
                 return;
 
-            string text = string.Join(Environment.NewLine, pieces
-                .Where(i => piecesPos[i, 0] == piecesPos[hovered, 0] && piecesPos[i, 1] == piecesPos[hovered, 1])
-                .Select(i => (i < 14 ? "w" : "b") + FrmSearchMoves.GetPieceName(i)).ToArray());
+            string text = string.Join(Environment.NewLine, stack);
             SizeF size = g.MeasureString(text, Font);
             RectangleF box = new RectangleF(pointer.X + Constants.HOVER_OFFSET_X, pointer.Y + Constants.HOVER_OFFSET_Y, size.Width + 6, size.Height + 6);
             g.FillRectangle(Brushes.LightYellow, box);
