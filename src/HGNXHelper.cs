@@ -30,8 +30,8 @@ namespace Reviewer
         private string _result = "";
 
         /// <summary>
-        /// Last known queen cells, set by MakeMove and read by CalculateResult. They stay 0 until a
-        /// queen is moved.
+        /// Last known queen cells, set by MakeMove and read by CalculateResult. InitPieces sets them
+        /// to 0 for each game, and they stay 0 until a queen is moved.
         /// </summary>
         private int WQ_X;
         private int WQ_Y;
@@ -93,7 +93,8 @@ namespace Reviewer
                 else if (mc[i].Groups[5].Value == "pass")
                 {
                     int pIndex = -1;
-                    strHGNX = strHGNX + pIndex + "," + BuildMove(pIndex, mc[i].Groups[4].Value, 0) + " ";
+                    // BuildMove gives the whole pass token, piece index included.
+                    strHGNX = strHGNX + BuildMove(pIndex, mc[i].Groups[5].Value, 0) + " ";
                 }
             }
             // calculate result
@@ -185,6 +186,7 @@ namespace Reviewer
         /// </summary>
         private void InitPieces()
         {
+            WQ_X = WQ_Y = BQ_X = BQ_Y = 0;
             for (int i = 0; i < 28; i++)
             {
                 for (int j = 0; j < 2; j++)

@@ -19,10 +19,10 @@ namespace Reviewer.Tests
     static class Helpers
     {
         /// <summary>The stand-in archive's example game, as HGNXHelper converts it.</summary>
-        public const string AliceBob = "HV-alice-bob-2010-03-14-1412 hive alice bob 1/2-1/2 0:03:10 0:04:20 6,-999,-999,0,0,0 20,-999,-999,2,0,1 0,-999,-999,-2,0,1 14,-999,-999,4,0,1 6,0,0,-3,1,0 -1, 8,-999,-999,-3,-1,1";
+        public const string AliceBob = "HV-alice-bob-2010-03-14-1412 hive alice bob 1/2-1/2 0:03:10 0:04:20 6,-999,-999,0,0,0 20,-999,-999,2,0,1 0,-999,-999,-2,0,1 14,-999,-999,4,0,1 6,0,0,-3,1,0 -1,-999,-999,-999,-999,0 8,-999,-999,-3,-1,1";
 
         /// <summary>The stand-in archive's hive-lm game: a beetle on top, a pass, a black ladybug.</summary>
-        public const string GinaHarry = "HV-gina-harry-2011-07-01-0005 hive-lm gina harry 1/2-1/2 0:06:10 0:05:55 12,-999,-999,0,0,0 25,-999,-999,2,0,1 0,-999,-999,-2,0,1 14,-999,-999,4,0,1 8,-999,-999,-1,1,1 26,-999,-999,5,1,1 8,-1,1,0,0,0 -1, 11,-999,-999,-3,-1,1";
+        public const string GinaHarry = "HV-gina-harry-2011-07-01-0005 hive-lm gina harry 1/2-1/2 0:06:10 0:05:55 12,-999,-999,0,0,0 25,-999,-999,2,0,1 0,-999,-999,-2,0,1 14,-999,-999,4,0,1 8,-999,-999,-1,1,1 26,-999,-999,5,1,1 8,-1,1,0,0,0 -1,-999,-999,-999,-999,0 11,-999,-999,-3,-1,1";
 
         public static string RepoRoot
         {
