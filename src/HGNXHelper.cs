@@ -60,10 +60,10 @@ namespace Reviewer
 
             // Groups 1-2 hold piece and target of a dropb, groups 3-4 those of a move, and group 5
             // a pass. A bare "done" matches with no group set and adds no token.
-            string regung =
+            string pattern =
              @"P.\[.{1,3} p?dropb (.{1,3}) [A-Z] \d{1,2} (.*)]\n.*P.\[.{1,3} done]|P.\[.{1,3} move [A-Z] (.{1,2}) [A-Z] \d{1,2} (.*)]\n.*P.\[.{1,3} done]|P.\[.{1,3} (pass)]\n.*P.\[.{1,3} done]|P.\[.{1,3} done]";
             
-            mc = Regex.Matches(sgf, regung, RegexOptions.IgnoreCase);
+            mc = Regex.Matches(sgf, pattern, RegexOptions.IgnoreCase);
 
             GetGameInfo(sgf, fileName);
 
@@ -92,9 +92,8 @@ namespace Reviewer
                 }
                 else if (mc[i].Groups[5].Value == "pass")
                 {
-                    int pIndex = -1;
                     // BuildMove gives the whole pass token, piece index included.
-                    strHGNX = strHGNX + BuildMove(pIndex, mc[i].Groups[5].Value, 0) + " ";
+                    strHGNX = strHGNX + BuildMove(-1, mc[i].Groups[5].Value, 0) + " ";
                 }
             }
             // calculate result
@@ -134,8 +133,8 @@ namespace Reviewer
         {
             // Unlike the move patterns this match is case-sensitive, and the first resignation
             // found decides. Player 0 resigning gives "0-1".
-            string regung = @"P(.)\[\d{1,3} resign\]";
-            Match m = Regex.Match(sgf, regung);
+            string pattern = @"P(.)\[\d{1,3} resign\]";
+            Match m = Regex.Match(sgf, pattern);
             if (m.Success)
             {
                 return m.Groups[1].Value == "0" ? "0-1" : "1-0";
@@ -191,7 +190,7 @@ namespace Reviewer
             {
                 for (int j = 0; j < 2; j++)
                 {
-                    pieces[i, j] = -999;
+                    pieces[i, j] = Constants.PIECES_POS_STACK;
                 }
             }
         }
@@ -203,22 +202,22 @@ namespace Reviewer
         /// <returns></returns>
         private void GetGameInfo(string sgf, string fileName)
         {
-            string regung = @"SU\[(.*)]";
+            string pattern = @"SU\[(.*)]";
 
-            Match m = Regex.Match(sgf, regung);
+            Match m = Regex.Match(sgf, pattern);
             // Empty when there is no SU[...] line, since a failed match yields empty groups.
             _type = m.Groups[1].Value;
 
-            regung = @"P.\[id ""(.*)""]";
+            pattern = @"P.\[id ""(.*)""]";
             // The first id is taken as white and the second as black. Fewer than two matches
             // throws.
-            MatchCollection mc = Regex.Matches(sgf, regung, RegexOptions.IgnoreCase);
+            MatchCollection mc = Regex.Matches(sgf, pattern, RegexOptions.IgnoreCase);
             _wp = mc[0].Groups[1].Value;
             _bp = mc[1].Groups[1].Value;
 
             // Clocks follow the same white-then-black order.
-            regung = @"P.\[time (.*) ]";
-            mc = Regex.Matches(sgf, regung, RegexOptions.IgnoreCase);
+            pattern = @"P.\[time (.*) ]";
+            mc = Regex.Matches(sgf, pattern, RegexOptions.IgnoreCase);
             _wt = mc[0].Groups[1].Value;
             _bt = mc[1].Groups[1].Value;
 
@@ -352,9 +351,9 @@ namespace Reviewer
         /// <returns></returns>
         private string BuildMove(int index, string move, int drop)
         {
-            string tmp = "";
+            string refName = "";
             int side = 0;
-            int pIndex = -1;
+            int refIndex = -1;
             int toX = -1;
             int toY = -1;
 
@@ -365,91 +364,91 @@ namespace Reviewer
             }
             else if (move.StartsWith(@"\"))  // \wa1
             {
-                tmp = move.Substring(3);
+                refName = move.Substring(3);
 
-                side = move.Substring(2, 1) == "w" ? 0 : 1;
+                side = move.Substring(2, 1) == "w" ? Constants.SIDE_WHITE : Constants.SIDE_BLACK;
 
-                pIndex = GetPieceIndex(tmp, side);
+                refIndex = GetPieceIndex(refName, side);
 
-                // An unknown reference name gives pIndex -1, which throws here. An unplaced
+                // An unknown reference name gives refIndex -1, which throws here. An unplaced
                 // reference gives targets around -999.
-                toX = pieces[pIndex, 0] - 1;
-                toY = pieces[pIndex, 1] - 1;
+                toX = pieces[refIndex, 0] - 1;
+                toY = pieces[refIndex, 1] - 1;
                 return MakeMove(index, toX, toY, drop);
             }
             else if (move.StartsWith("-"))   // -wa1
             {
-                tmp = move.Substring(2);
+                refName = move.Substring(2);
 
-                side = move.Substring(1, 1) == "w" ? 0 : 1;
+                side = move.Substring(1, 1) == "w" ? Constants.SIDE_WHITE : Constants.SIDE_BLACK;
 
-                pIndex = GetPieceIndex(tmp, side);
+                refIndex = GetPieceIndex(refName, side);
 
-                toX = pieces[pIndex, 0] - 2;
-                toY = pieces[pIndex, 1];
+                toX = pieces[refIndex, 0] - 2;
+                toY = pieces[refIndex, 1];
                 return MakeMove(index, toX, toY, drop);
             }
             else if (move.StartsWith("/"))  // /wa1
             {
-                tmp = move.Substring(2);
+                refName = move.Substring(2);
 
-                side = move.Substring(1, 1) == "w" ? 0 : 1;
+                side = move.Substring(1, 1) == "w" ? Constants.SIDE_WHITE : Constants.SIDE_BLACK;
 
-                pIndex = GetPieceIndex(tmp, side);
+                refIndex = GetPieceIndex(refName, side);
 
-                toX = pieces[pIndex, 0] - 1;
-                toY = pieces[pIndex, 1] + 1;
+                toX = pieces[refIndex, 0] - 1;
+                toY = pieces[refIndex, 1] + 1;
                 return MakeMove(index, toX, toY, drop);
             }
             else if (move.EndsWith("/"))  // wa1/
             {
-                tmp = move.Substring(1, move.Length - 2);
+                refName = move.Substring(1, move.Length - 2);
 
-                side = move.Substring(0, 1) == "w" ? 0 : 1;
+                side = move.Substring(0, 1) == "w" ? Constants.SIDE_WHITE : Constants.SIDE_BLACK;
 
-                pIndex = GetPieceIndex(tmp, side);
+                refIndex = GetPieceIndex(refName, side);
 
-                toX = pieces[pIndex, 0] + 1;
-                toY = pieces[pIndex, 1] - 1;
+                toX = pieces[refIndex, 0] + 1;
+                toY = pieces[refIndex, 1] - 1;
                 return MakeMove(index, toX, toY, drop);
 
             }
             else if (move.EndsWith("-"))  // wa1-
             {
-                tmp = move.Substring(1, move.Length - 2);
+                refName = move.Substring(1, move.Length - 2);
 
-                side = move.Substring(0, 1) == "w" ? 0 : 1;
+                side = move.Substring(0, 1) == "w" ? Constants.SIDE_WHITE : Constants.SIDE_BLACK;
 
-                pIndex = GetPieceIndex(tmp, side);
+                refIndex = GetPieceIndex(refName, side);
 
-                toX = pieces[pIndex, 0] + 2;
-                toY = pieces[pIndex, 1];
+                toX = pieces[refIndex, 0] + 2;
+                toY = pieces[refIndex, 1];
                 return MakeMove(index, toX, toY, drop);
             }
             else if (move.EndsWith(@"\"))   // wa1\
             {
                 // Length - 3 drops the colour letter and the doubled trailing backslash, so
                 // "wa1\\" gives "a1".
-                tmp = move.Substring(1, move.Length - 3);
+                refName = move.Substring(1, move.Length - 3);
 
-                side = move.Substring(0, 1) == "w" ? 0 : 1;
+                side = move.Substring(0, 1) == "w" ? Constants.SIDE_WHITE : Constants.SIDE_BLACK;
 
-                pIndex = GetPieceIndex(tmp, side);
+                refIndex = GetPieceIndex(refName, side);
 
-                toX = pieces[pIndex, 0] + 1;
-                toY = pieces[pIndex, 1] + 1;
+                toX = pieces[refIndex, 0] + 1;
+                toY = pieces[refIndex, 1] + 1;
                 return MakeMove(index, toX, toY, drop);
             }
             else if(move.StartsWith("w") || move.StartsWith("b"))   // wa3
             {
-                tmp = move.Substring(1);
+                refName = move.Substring(1);
 
-                side = move.Substring(0, 1) == "w" ? 0 : 1;
+                side = move.Substring(0, 1) == "w" ? Constants.SIDE_WHITE : Constants.SIDE_BLACK;
 
-                pIndex = GetPieceIndex(tmp, side);
+                refIndex = GetPieceIndex(refName, side);
 
-                toX = pieces[pIndex, 0];
-                toY = pieces[pIndex, 1];
+                toX = pieces[refIndex, 0];
+                toY = pieces[refIndex, 1];
                 return MakeMove(index, toX, toY, drop);
             }
             else if (move == "pass")    // pass
@@ -496,9 +495,7 @@ namespace Reviewer
         /// <param name="fileName">file name</param>
         public void ReadSGFFile(FrmMain frmMain, string fileName)
         {
-            string x = BuildHGNXFromSGFFile(fileName);
-
-            frmMain.LoadHGNX(x);
+            frmMain.LoadHGNX(BuildHGNXFromSGFFile(fileName));
         }
 
         #endregion
