@@ -115,7 +115,7 @@ namespace Reviewer
         /// <returns></returns>
         private bool HavePieceAtPos(int x, int y)
         {
-            // Any piece of either colour counts, including pieces parked at (0,0) by a capture.
+            // Any piece of either colour counts, including the first piece placed at (0,0).
             for (int i = 0; i < 28; i++)
             {
                 if (pieces[i, 0] == x && pieces[i, 1] == y)
@@ -357,8 +357,8 @@ namespace Reviewer
             int toX = -1;
             int toY = -1;
 
-            // A captured piece is parked at (0,0) with drop 0.
-            if (move == ".")    // Capture
+            // "." is the first piece of the game, placed at (0,0) with drop 0.
+            if (move == ".")    // first placement
             {
                 return MakeMove(index, 0, 0, 0);
             }
