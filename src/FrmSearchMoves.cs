@@ -13,10 +13,10 @@ namespace Reviewer
         private System.Windows.Forms.ToolStripMenuItem searchBackToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem searchForwardToolStripMenuItem;
         private System.Windows.Forms.DataGridView dgvResults;
-        private System.Windows.Forms.DataGridViewTextBoxColumn TotalMoves;
-        private System.Windows.Forms.DataGridViewTextBoxColumn WhitePlayer;
-        private System.Windows.Forms.DataGridViewTextBoxColumn GameResult;
-        private System.Windows.Forms.DataGridViewTextBoxColumn BlackPlayer;
+        private System.Windows.Forms.DataGridViewTextBoxColumn MoveName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn White;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Draw;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Black;
         private System.Windows.Forms.DataGridViewTextBoxColumn Move2;
         private System.Windows.Forms.ToolStripMenuItem listAllGamesPlayedThisMoveToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
@@ -62,10 +62,10 @@ namespace Reviewer
             this.drawToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.blackWinsToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.dgvResults = new System.Windows.Forms.DataGridView();
-            this.TotalMoves = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.WhitePlayer = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.GameResult = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.BlackPlayer = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.MoveName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.White = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Draw = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Black = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Move2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.contextMenuStrip1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dgvResults)).BeginInit();
@@ -190,10 +190,10 @@ namespace Reviewer
             this.dgvResults.BackgroundColor = System.Drawing.Color.White;
             this.dgvResults.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgvResults.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
-            this.TotalMoves,
-            this.WhitePlayer,
-            this.GameResult,
-            this.BlackPlayer,
+            this.MoveName,
+            this.White,
+            this.Draw,
+            this.Black,
             this.Move2});
             this.dgvResults.ContextMenuStrip = this.contextMenuStrip1;
             this.dgvResults.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -210,42 +210,42 @@ namespace Reviewer
             this.dgvResults.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvResults.Size = new System.Drawing.Size(390, 300);
             this.dgvResults.TabIndex = 2;
-            this.dgvResults.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellDoubleClick);
-            this.dgvResults.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dataGridView1_CellFormatting);
+            this.dgvResults.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgvResults_CellDoubleClick);
+            this.dgvResults.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dgvResults_CellFormatting);
             // 
-            // TotalMoves
+            // MoveName
             // 
-            this.TotalMoves.DataPropertyName = "MoveName";
+            this.MoveName.DataPropertyName = "MoveName";
             dataGridViewCellStyle1.Font = new Font("Arial", 9F, System.Drawing.FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            this.TotalMoves.DefaultCellStyle = dataGridViewCellStyle1;
-            this.TotalMoves.HeaderText = "Move";
-            this.TotalMoves.Name = "TotalMoves";
-            this.TotalMoves.ReadOnly = true;
-            this.TotalMoves.Width = 60;
+            this.MoveName.DefaultCellStyle = dataGridViewCellStyle1;
+            this.MoveName.HeaderText = "Move";
+            this.MoveName.Name = "MoveName";
+            this.MoveName.ReadOnly = true;
+            this.MoveName.Width = 60;
             // 
-            // WhitePlayer
+            // White
             // 
-            this.WhitePlayer.DataPropertyName = "White";
-            this.WhitePlayer.HeaderText = "White";
-            this.WhitePlayer.Name = "WhitePlayer";
-            this.WhitePlayer.ReadOnly = true;
-            this.WhitePlayer.Width = 95;
+            this.White.DataPropertyName = "White";
+            this.White.HeaderText = "White";
+            this.White.Name = "White";
+            this.White.ReadOnly = true;
+            this.White.Width = 95;
             // 
-            // GameResult
+            // Draw
             // 
-            this.GameResult.DataPropertyName = "Draw";
-            this.GameResult.HeaderText = "Draw";
-            this.GameResult.Name = "GameResult";
-            this.GameResult.ReadOnly = true;
-            this.GameResult.Width = 95;
+            this.Draw.DataPropertyName = "Draw";
+            this.Draw.HeaderText = "Draw";
+            this.Draw.Name = "Draw";
+            this.Draw.ReadOnly = true;
+            this.Draw.Width = 95;
             // 
-            // BlackPlayer
+            // Black
             // 
-            this.BlackPlayer.DataPropertyName = "Black";
-            this.BlackPlayer.HeaderText = "Black";
-            this.BlackPlayer.Name = "BlackPlayer";
-            this.BlackPlayer.ReadOnly = true;
-            this.BlackPlayer.Width = 95;
+            this.Black.DataPropertyName = "Black";
+            this.Black.HeaderText = "Black";
+            this.Black.Name = "Black";
+            this.Black.ReadOnly = true;
+            this.Black.Width = 95;
             // 
             // Move2
             // 
@@ -395,7 +395,7 @@ namespace Reviewer
             return string.Empty;
         }
 
-        private void dataGridView1_CellFormatting(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
+        private void dgvResults_CellFormatting(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
         {
             // Column 0 holds the move name and is never coloured. Share columns carry text like
             // "62.5%", and the number before the percent sign is compared.
@@ -420,7 +420,7 @@ namespace Reviewer
             }
         }
 
-        private void dataGridView1_CellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
+        private void dgvResults_CellDoubleClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
             // A row index of -1 is the column header, which has no move to play.
             if (e.RowIndex >= 0)

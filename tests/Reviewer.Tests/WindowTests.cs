@@ -95,7 +95,7 @@ namespace Reviewer.Tests
                 Assert.Equal("100.00% (1)", Column(grid, "Black")[1]);
 
                 // Playing the first move searches Black's replies from the new position.
-                Helpers.Call(search, "dataGridView1_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 0));
+                Helpers.Call(search, "dgvResults_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 0));
                 Assert.Equal("Search Moves (Black)", search.Text);
                 Assert.Equal(new[] { "G1(2,0)", "Q(2,0)" }, Column(grid, "MoveName").OrderBy(m => m).ToArray());
                 Assert.Equal(1, FrmMain.HasPiece(Helpers.Get<int[,]>(frmMain, "piecesPos"), 0, 0));
