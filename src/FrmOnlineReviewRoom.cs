@@ -42,9 +42,9 @@ namespace Reviewer
             {
                 if (!Directory.Exists(DOWNLOAD_PATH)) { Directory.CreateDirectory(DOWNLOAD_PATH); }
                 clientLoadFile = new WebClient();
-                clientLoadFile.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(clientLoadFile_DownloadFileCompleted);
+                clientLoadFile.DownloadFileCompleted += new AsyncCompletedEventHandler(clientLoadFile_DownloadFileCompleted);
                 clientLoadList = new WebClient();
-                clientLoadList.DownloadStringCompleted += new DownloadStringCompletedEventHandler(client_DownloadStringCompleted);
+                clientLoadList.DownloadStringCompleted += new DownloadStringCompletedEventHandler(clientLoadList_DownloadStringCompleted);
                 clientLoadZip = new WebClient();
                 clientLoadZip.DownloadFileCompleted += new AsyncCompletedEventHandler(clientLoadZip_DownloadFileCompleted);
             }
@@ -70,12 +70,12 @@ namespace Reviewer
                 using (ZipFile zip = ZipFile.Read(downloadFile))
                 {
                     if (!Directory.Exists(DOWNLOAD_PATH + zipFolderName)) { Directory.CreateDirectory(DOWNLOAD_PATH + zipFolderName); }
-                    foreach (ZipEntry e1 in zip)
+                    foreach (ZipEntry entry in zip)
                     {
                         // Entries whose path would land outside the extraction folder are skipped,
                         // not extracted.
-                        if (!IsInsideFolder(DOWNLOAD_PATH + zipFolderName, Path.Combine(DOWNLOAD_PATH + zipFolderName, e1.FileName))) { continue; }
-                        e1.Extract(DOWNLOAD_PATH + zipFolderName, ExtractExistingFileAction.OverwriteSilently);
+                        if (!IsInsideFolder(DOWNLOAD_PATH + zipFolderName, Path.Combine(DOWNLOAD_PATH + zipFolderName, entry.FileName))) { continue; }
+                        entry.Extract(DOWNLOAD_PATH + zipFolderName, ExtractExistingFileAction.OverwriteSilently);
                     }
                 }
                 // Only the extracted folder is kept; the next double click finds it at the check
@@ -111,7 +111,7 @@ namespace Reviewer
             }
         }
 
-        private void client_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
+        private void clientLoadList_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
             if (e.Error != null)
             {
@@ -126,8 +126,7 @@ namespace Reviewer
                 // New lists each time, so binding them as DataSource refreshes the list boxes.
                 listFolder = new List<Vector>();
                 listFile = new List<Vector>();
-                int cc = LoadFolders(e.Result);
-                if (cc > 0)
+                if (LoadFolders(e.Result) > 0)
                 {
                     lbxFolders.DisplayMember = "ID";
                     lbxFolders.ValueMember = "Value";
@@ -139,8 +138,7 @@ namespace Reviewer
                 {
                     // Zips are looked for only when the listing has no folders, so the "../" entry
                     // is added at most once per listing.
-                    int c = LoadZips(e.Result);
-                    if (c > 0)
+                    if (LoadZips(e.Result) > 0)
                     {
                         lbxFolders.DisplayMember = "ID";
                         lbxFolders.ValueMember = "Value";
@@ -163,7 +161,7 @@ namespace Reviewer
 
         private void LoadZipFolder(string folder)
         {
-            String keyw;
+            String keyword;
             listFile = new List<Vector>();
             string[] arr = Directory.GetFiles(DOWNLOAD_PATH + zipFolderName);
             foreach (string f in arr)
@@ -178,8 +176,8 @@ namespace Reviewer
                 }
                 else
                 {
-                    keyw = tbxKeyword.Text.Trim();
-                    if (Path.GetFileName(f).IndexOf(keyw, StringComparison.OrdinalIgnoreCase) > -1)
+                    keyword = tbxKeyword.Text.Trim();
+                    if (Path.GetFileName(f).IndexOf(keyword, StringComparison.OrdinalIgnoreCase) > -1)
                     {
                         if (hasdumbot == true || Path.GetFileName(f).IndexOf("dumbot", StringComparison.OrdinalIgnoreCase) == -1)
                         {
@@ -232,7 +230,7 @@ namespace Reviewer
 
         private void LoadFiles(String html)
         {
-            String keyw;
+            String keyword;
             MatchCollection mc = Regex.Matches(html, "<img src=\"/icons/unknown.gif\" alt=\"\\[   \\]\"> <a href=\"(.*)\">");
             if (mc.Count > 0)
             {
@@ -245,8 +243,8 @@ namespace Reviewer
                     }
                     else
                     {
-                        keyw = tbxKeyword.Text.Trim();
-                        if (m.Groups[1].Value.IndexOf(keyw, StringComparison.OrdinalIgnoreCase) > -1)
+                        keyword = tbxKeyword.Text.Trim();
+                        if (m.Groups[1].Value.IndexOf(keyword, StringComparison.OrdinalIgnoreCase) > -1)
                         {
                             if (hasdumbot == true || m.Groups[1].Value.IndexOf("dumbot", StringComparison.OrdinalIgnoreCase) == -1)
                             {
@@ -382,14 +380,14 @@ namespace Reviewer
         private void lbxFolders_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (lbxFolders.SelectedIndex < 0) return;
-            object o = lbxFolders.Items[lbxFolders.SelectedIndex];
-            if ((o as Vector).Type == "zip")
+            Vector item = lbxFolders.Items[lbxFolders.SelectedIndex] as Vector;
+            if (item.Type == "zip")
             {
-                string folderName = (o as Vector).ID.Replace(".zip", "");
+                string folderName = item.ID.Replace(".zip", "");
                 // Both the extraction folder and the zip file must stay inside the cache, or the
                 // click is ignored before any state changes. The folder name drops ".zip", so
                 // "games.zip" becomes "games".
-                if (!IsInsideFolder(DOWNLOAD_PATH, DOWNLOAD_PATH + folderName) || !IsInsideFolder(DOWNLOAD_PATH, DOWNLOAD_PATH + (o as Vector).ID)) return;
+                if (!IsInsideFolder(DOWNLOAD_PATH, DOWNLOAD_PATH + folderName) || !IsInsideFolder(DOWNLOAD_PATH, DOWNLOAD_PATH + item.ID)) return;
                 zipFolderName = folderName;
                 // An existing extraction folder serves as the cache, so a zip is downloaded and
                 // unpacked only once.
@@ -399,8 +397,8 @@ namespace Reviewer
                 }
                 else
                 {
-                    downloadFile = DOWNLOAD_PATH + (o as Vector).ID;
-                    DownloadZip((o as Vector).Value, DOWNLOAD_PATH + (o as Vector).ID);
+                    downloadFile = DOWNLOAD_PATH + item.ID;
+                    DownloadZip(item.Value, DOWNLOAD_PATH + item.ID);
                 }
             }
             else
@@ -409,7 +407,7 @@ namespace Reviewer
                 // online listing.
                 lbxFiles.ContextMenuStrip = null;
                 zipFolderName = "";
-                currentFolder = (o as Vector).Value;
+                currentFolder = item.Value;
                 tbxPD.Text = currentFolder;
                 LoadList();
             }
@@ -418,16 +416,16 @@ namespace Reviewer
         private void lbxFiles_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             if (lbxFiles.SelectedIndex < 0) return;
-            object o = lbxFiles.Items[lbxFiles.SelectedIndex];
-            if ((o as Vector).Type == "sgfo")
+            Vector item = lbxFiles.Items[lbxFiles.SelectedIndex] as Vector;
+            if (item.Type == "sgfo")
             {
                 // A downloaded game is cached under its file name and reused without downloading
                 // it again.
-                if (!IsInsideFolder(DOWNLOAD_PATH, DOWNLOAD_PATH + (o as Vector).ID)) return;
-                downloadFile = DOWNLOAD_PATH + (o as Vector).ID;
+                if (!IsInsideFolder(DOWNLOAD_PATH, DOWNLOAD_PATH + item.ID)) return;
+                downloadFile = DOWNLOAD_PATH + item.ID;
                 if (!File.Exists(downloadFile))
                 {
-                    DownloadFile((o as Vector).Value, downloadFile);
+                    DownloadFile(item.Value, downloadFile);
                     // Returns without re-enabling the controls; the download completion handler
                     // does that.
                     return;
@@ -440,7 +438,7 @@ namespace Reviewer
             else
             {
                 // Files from an extracted zip already hold a local path in Value.
-                helper.ReadSGFFile(frmMain, (o as Vector).Value);
+                helper.ReadSGFFile(frmMain, item.Value);
             }
             tbxStatus.Text = "";
             tbxKeyword.Enabled = true;
