@@ -252,8 +252,7 @@ namespace Reviewer
         /// </summary>
         public DataTable FilterGames(string keyword, string gameType)
         {
-            string filterKeyWord = keyword;
-            string[] KeyWords = filterKeyWord.Split(' ');
+            string[] KeyWords = keyword.Split(' ');
 
             DataSet ds = new DataSet();
             using (SQLiteConnection sqliteConn = new SQLiteConnection(CONNSTRING))
@@ -302,7 +301,6 @@ namespace Reviewer
         /// <returns></returns>
         public long GetTotalGamesCount()
         {
-            long count = 0;
             using (SQLiteConnection sqliteConn = new SQLiteConnection(CONNSTRING))
             {
                 sqliteConn.Open();
@@ -320,12 +318,11 @@ namespace Reviewer
                 sqliteConn.Close();
             }
 
-            return count;
+            return 0;
         }
 
         public long GetTotalFavGamesCount()
         {
-            long count = 0;
             using (SQLiteConnection sqliteConn = new SQLiteConnection(CONNSTRING))
             {
                 sqliteConn.Open();
@@ -341,7 +338,7 @@ namespace Reviewer
                 sqliteConn.Close();
             }
 
-            return count;
+            return 0;
         }
 
         /// <summary>
@@ -640,8 +637,7 @@ namespace Reviewer
         /// </summary>
         public DataTable FilterFavGames(string keyword, string gameType)
         {
-            string filterKeyWord = keyword;
-            string[] KeyWords = filterKeyWord.Split(' ');
+            string[] KeyWords = keyword.Split(' ');
 
             DataSet ds = new DataSet();
             using (SQLiteConnection sqliteConn = new SQLiteConnection(CONNSTRING))
